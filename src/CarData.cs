@@ -4,6 +4,7 @@ using UnityEngine;
 /// Per-car tuning values grouped so one struct describes a car's handling and its four wheel
 /// colliders.
 /// </summary>
+[System.Serializable]
 public struct CarData{
 	public float 			maxSpeed;
 	public float			maxReverseSpeed;

@@ -11,24 +11,25 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<(IEnumerator routine, float resumeAt)> waiting = new List<(IEnumerator, float)>();
-        internal static bool hasQuit;
 
         public static IReadOnlyList<GameObject> Objects => objects;
 
         /// <summary>
         /// True once Application.Quit was called: no frame runs after it.
         /// </summary>
-        public static bool HasQuit => hasQuit;
+        public static bool HasQuit { get; internal set; }
 
         /// <summary>
-        /// Empties the scene, so that a new one can be built.
+        /// Empties the scene and sets time, cursor and keys as at launch, so that a new one can be built.
         /// </summary>
         public static void Clear()
         {
             objects.Clear();
             waiting.Clear();
-            hasQuit = false;
+            HasQuit = false;
             Time.time = 0;
+            Cursor.visible = true;
+            Cursor.lockState = CursorLockMode.None;
             Input.Hold(new KeyCode[0], true);
         }
 
@@ -38,7 +39,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frames(int count, params KeyCode[] keys)
         {
-            for (int i = 0; i < count && !hasQuit; i++)
+            for (int i = 0; i < count && !HasQuit; i++)
             {
                 Input.Hold(keys, i == 0);
                 Frame();

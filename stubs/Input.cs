@@ -72,7 +72,7 @@ namespace UnityEngine
     {
         public static void Quit()
         {
-            Engine.hasQuit = true;
+            Engine.HasQuit = true;
         }
     }
 

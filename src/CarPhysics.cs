@@ -47,8 +47,9 @@ public class CarPhysics
     /// </summary>
     public void Drive(float throttle, float steering)
     {
-        carData.wheelColFL.steerAngle = GetSteerAngle() * steering;
-        carData.wheelColFR.steerAngle = GetSteerAngle() * steering;
+        float steerAngle = GetSteerAngle() * steering;
+        carData.wheelColFL.steerAngle = steerAngle;
+        carData.wheelColFR.steerAngle = steerAngle;
 
         float speed = GetCarSpeed();
         bool braking = IsBraking(throttle);

@@ -52,22 +52,21 @@ public static class Program
     {
         StringBuilder line = new StringBuilder(indent + o.name + (o.activeSelf ? " on" : " off"));
         line.Append(" at " + o.transform.position + " angles " + o.transform.localEulerAngles);
-        Renderer renderer = o.GetComponent<Renderer>();
-        if (renderer != null)
+        if (o.GetComponent<Renderer>() is Renderer renderer)
         {
             line.Append(" materials " + string.Join(", ", renderer.materials.Select(m => m.name)));
         }
-        if (o.GetComponent<Text>() != null)
+        if (o.GetComponent<Text>() is Text text)
         {
-            line.Append(" text \"" + o.GetComponent<Text>().text + "\"");
+            line.Append(" text \"" + text.text + "\"");
         }
-        if (o.GetComponent<ParticleSystem>() != null)
+        if (o.GetComponent<ParticleSystem>() is ParticleSystem particles)
         {
-            line.Append(" particles " + o.GetComponent<ParticleSystem>().particleCount);
+            line.Append(" particles " + particles.particleCount);
         }
-        if (o.GetComponent<Rigidbody>() != null)
+        if (o.GetComponent<Rigidbody>() is Rigidbody body)
         {
-            line.Append(" speed " + (o.GetComponent<Rigidbody>().velocity.magnitude * 3.6f).ToString("F1") + " km/h");
+            line.Append(" speed " + (body.velocity.magnitude * 3.6f).ToString("F1") + " km/h");
         }
         Console.WriteLine(line);
         foreach (GameObject child in Engine.Objects.Where(c => c.transform.parent == o.transform))

@@ -65,11 +65,11 @@ public class CarLights : MonoBehaviour
         FrontLightMainMaterialsOn[1] = FrontLightMain.GetComponent<Renderer>().materials[1];
 
         //front snake lamps lights off
-        FrontLightSnakeMaterialsOff[0] = FrontLightMain.GetComponent<Renderer>().materials[1];
+        FrontLightSnakeMaterialsOff[0] = FrontLightSnake.GetComponent<Renderer>().materials[0];
         FrontLightSnakeMaterialsOff[1] = MaterialLightsOff;
 
         //front snake lamps lights on
-        FrontLightSnakeMaterialsOn[0] = FrontLightMain.GetComponent<Renderer>().materials[1];
+        FrontLightSnakeMaterialsOn[0] = FrontLightSnake.GetComponent<Renderer>().materials[0];
         FrontLightSnakeMaterialsOn[1] = MaterialLightsOn;
 
         //trunk top light lights off

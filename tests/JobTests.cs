@@ -193,6 +193,7 @@ public class JobTests
         Engine.Frames(1, KeyCode.L);
         Assert.True(Find("Lamps").activeSelf);
         Assert.Equal("LightsOn Housing", Materials("FrontLightMain"));
+        Assert.Equal("Lens LightsOn", Materials("FrontLightSnake"));
         Assert.Equal("Housing BackOn", Materials("BackLight"));
         Engine.Frames(1, KeyCode.DownArrow);
         Assert.Equal("Housing BackBraking", Materials("BackLight"));

@@ -139,7 +139,7 @@ public class CarLights : MonoBehaviour
         {
             // IsCarLightsOn is true only on the frame L goes down, so each press flips once;
             // presses are ignored while the player is outside the car.
-            isLampsOn = isLampsOn ? false : true;
+            isLampsOn = !isLampsOn;
 
             //stand by lamps should be on when lamps are on
             if (isLampsOn)

@@ -50,14 +50,14 @@ public class FrunkTrunk : MonoBehaviour
             // 36 is 6 units squared; the key only toggles when the walk camera is that close.
             if (distance_sqr < 36)
             {
-                isTrunkOpen = !isTrunkOpen ? true : false;
+                isTrunkOpen = !isTrunkOpen;
             }
 
         }
 
         // One degree per frame, so the trunk takes 70 frames to open fully and the speed depends
         // on the frame rate.
-        angleDiff = isTrunkOpen == true ? 1 : -1;
+        angleDiff = isTrunkOpen ? 1 : -1;
         newAngle = Mathf.Clamp(trunkTransform.localEulerAngles.x + angleDiff, 0f, 70f);
 
         trunkTransform.localEulerAngles = new Vector3(newAngle, 0, 0);
@@ -70,11 +70,11 @@ public class FrunkTrunk : MonoBehaviour
             distance_sqr = (WalkCamera.transform.position - transform.position).sqrMagnitude;
             if (distance_sqr < 36)
             {
-                isFrunkOpen = !isFrunkOpen ? true : false;
+                isFrunkOpen = !isFrunkOpen;
             }
         }
 
-        angleDiff = isFrunkOpen == true ? -1 : 1;
+        angleDiff = isFrunkOpen ? -1 : 1;
         // Unity reports this angle in 0..360, so the frunk works below 360: closed at 359.9, fully
         // open at 300, which is 60 degrees up.
         newAngle = Mathf.Clamp(frunkTransform.localEulerAngles.x + angleDiff, 300f, 359.9f);

@@ -30,8 +30,8 @@ public class InputManager : MonoBehaviour
     {
         // Key-down flags stay true for one full frame after being set, so every reader sees each
         // press once whatever the script order.
-        tryEnterExitCar = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.E) ? true : false;
-        isCarLightsOn = Input.GetKeyDown(KeyCode.L) ? true : false;
+        tryEnterExitCar = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.E);
+        isCarLightsOn = Input.GetKeyDown(KeyCode.L);
 
         if ( Input.GetKeyDown(KeyCode.M) )
         {

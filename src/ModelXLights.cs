@@ -39,7 +39,7 @@ public class ModelXLights : MonoBehaviour
         {
             // True only on the frame L goes down, and only while the player is in the car, so each
             // press flips once.
-            isLampsOn = isLampsOn ? false : true;
+            isLampsOn = !isLampsOn;
 
             if (isLampsOn)
             {

@@ -135,9 +135,9 @@ public class CarLights : MonoBehaviour
     void Update()
     {
         //get input and decide whether the lamps should be on or off
-        if (InputManager.current.IsCarLightsOn() && CarControlScript.IsPlayerInCar())
+        if (InputManager.current.TryToggleCarLights() && CarControlScript.IsPlayerInCar())
         {
-            // IsCarLightsOn is true only on the frame L goes down, so each press flips once;
+            // TryToggleCarLights is true only on the frame L goes down, so each press flips once;
             // presses are ignored while the player is outside the car.
             isLampsOn = !isLampsOn;
 

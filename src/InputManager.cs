@@ -8,7 +8,7 @@ public class InputManager : MonoBehaviour
     public static InputManager current = null;
 
     private static bool tryEnterExitCar;
-    private static bool isCarLightsOn;
+    private static bool tryToggleCarLights;
     private static float inputGetAxisVertical;
     private static float inputGetAxisHorizontal;
     private static bool displayMPH;
@@ -31,7 +31,7 @@ public class InputManager : MonoBehaviour
         // Key-down flags stay true for one full frame after being set, so every reader sees each
         // press once whatever the script order.
         tryEnterExitCar = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.E);
-        isCarLightsOn = Input.GetKeyDown(KeyCode.L);
+        tryToggleCarLights = Input.GetKeyDown(KeyCode.L);
 
         if ( Input.GetKeyDown(KeyCode.M) )
         {
@@ -64,9 +64,9 @@ public class InputManager : MonoBehaviour
         return tryEnterExitCar;
     }
 
-    public bool IsCarLightsOn()
+    public bool TryToggleCarLights()
     {
-        return isCarLightsOn;
+        return tryToggleCarLights;
     }
 
     public float GetThrottle()

@@ -34,7 +34,7 @@ public class RoadsterLights : MonoBehaviour
 
     void Update()
     {
-        if (InputManager.current.IsCarLightsOn() && CarControlScript.IsPlayerInCar())
+        if (InputManager.current.TryToggleCarLights() && CarControlScript.IsPlayerInCar())
         {
             // True only on the frame L goes down, and only while the player is in the car, so each
             // press flips once.
